@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace RALSARO.ComDrvS7V6_Net {
     public class ComDrvS7V6Wrapper {
-        // Cheexeite Parameterwerte für ComDrvS7V6Wrapper._MPI6_Open_NetLinkPro_TCP_SelectBaud
+        // Zulässige Parameterwerte für ComDrvS7V6Wrapper._MPI6_Open_NetLinkPro_TCP_SelectBaud
         public enum VorgabeBaudrate : ushort {
                                       /// <summary>
                                       /// No member has an explicit value, so the values run from 0
